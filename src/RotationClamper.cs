@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class RotationClamper : MonoBehaviour
+{
+    public float eulerAngleX;
+    public float eulerAngleZ;
+    public Vector3 centerOfMass;
+    private Rigidbody rb;
+
+    private void SetInitalReferences()
+    {
+        rb = GetComponent<Rigidbody>();
+        rb.centerOfMass = centerOfMass;
+    }
+    private void OnEnable()
+    {
+        SetInitalReferences();
+    }
+
+    private void OnDisable()
+    {
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}

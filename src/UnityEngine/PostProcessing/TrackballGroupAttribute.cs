@@ -1,0 +1,8 @@
+namespace UnityEngine.PostProcessing
+{
+    /// <summary>
+    ///     Trackball group attribute.
+    /// </summary>
+    public sealed class TrackballGroupAttribute : PropertyAttribute
+    { }
+}
