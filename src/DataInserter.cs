@@ -18,7 +18,7 @@ public class DataInserter : MonoBehaviour
     public string timeScore;
 
     // The url where the php script is located to create new users.
-    private string CreateUserURL = "https://scores-server.example/InsertUser.php";
+    public string CreateUserURL = "https://scores-server.example/InsertUser.php";
 
 
     // Creates a new user that gets stored in the database.

@@ -29,11 +29,14 @@ public class DataLoader : MonoBehaviour
     // How many scores are there/are being pulled from the database.
     private int counter;
 
+    // The url where the php script is located that gives the scores.
+    public string ScoresDataURL = "https://scores-server.example/ScoresData.php";
+
     // Starts the coroutine to load data.
     IEnumerator Start()
     {
         // www takes version of the users info from the triggers website.
-        WWW scoresData = new WWW("https://scores-server.example/ScoresData.php");
+        WWW scoresData = new WWW(ScoresDataURL);
 
         // Once the script on the webpage is done. Start this function.
         yield return scoresData;

@@ -54,10 +54,11 @@ public class EnemySpawner : MonoBehaviour {
 	private void OnEnable()
 	{
 		SetInitialReferences();
+		gameEventMaster.PlayerRespawnEvent += TurnBackOnAfterPlayerRespawn;
 	}
 	private void OnDisable()
 	{
-		
+		gameEventMaster.PlayerRespawnEvent -= TurnBackOnAfterPlayerRespawn;
 	}
 	#endregion
 

@@ -184,8 +184,6 @@ public class GameEvent_Master : MonoBehaviour {
 
 	public void CallPlayerTakeDamageEvent(int curValue, int maxValue) {
 		if (PlayerTakeDamageEvent != null) PlayerTakeDamageEvent(curValue, maxValue);
-		playerCurEnergy = curValue;
-		playerEnergy = maxValue;
 	}
 
 	public void CallPlayerTakeHealEvent(int curValue, int maxValue) {

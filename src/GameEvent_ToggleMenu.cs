@@ -28,10 +28,10 @@ public class GameEvent_ToggleMenu : MonoBehaviour {
 
     void ToggleMenu() {
         if(isMenuOn) {
-            gameEventMaster.CallMenuToggleInputEvent(false);
+            gameEventMaster.CallMenuToggleInputEvent(true);
             isMenuOn = false;
         } else {
-            gameEventMaster.CallMenuToggleInputEvent(true);
+            gameEventMaster.CallMenuToggleInputEvent(false);
             isMenuOn = true;
         }
     }
