@@ -175,6 +175,10 @@ public class PlayerInput : MonoBehaviour
                 {
                     dataInserter.className = "2";
                 }
+                else if(gameEventMaster.playerClass == "Hunter")
+                {
+                    dataInserter.className = "3";
+                }
                 dataInserter.score = gameEventMaster.playerScore.ToString();
                 dataInserter.timeScore = gameEventMaster.playerTime.ToString();
                 StartCoroutine(dataInserter.CreateUser(dataInserter.name, dataInserter.className, dataInserter.score, dataInserter.timeScore));
