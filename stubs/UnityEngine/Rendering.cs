@@ -70,7 +70,6 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public bool enabled = true;
         Material[] materialArray = new Material[0];
 
         public Material material
