@@ -49,6 +49,8 @@ public class Punch : MonoBehaviour
         playerMaster.PlayerFire2AnimationEvent += OnGrabImpactEvent;
         playerMaster.PlayerFire2TriggerEvent += OnGrabRelease;
         gameEventMaster.PlayerSetStatPower += SetDamage;
+        // Power raised while this was off (the menu turns weapons off) is taken up again here.
+        if (gameEventMaster.playerPower != 0) SetDamage(gameEventMaster.playerPower);
     }
 
     private void OnDisable()

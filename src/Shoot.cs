@@ -57,6 +57,8 @@ public class Shoot : MonoBehaviour
         playerMaster.EmpowerWeaponSlotUpEvent += EmpowerWeapon;
         playerMaster.PlayerFire2AnimationEvent += OnBlastFullCharge;
         gameEventMaster.PlayerSetStatPower += SetDamage;
+        // Power raised while this was off (the menu turns weapons off) is taken up again here.
+        if (gameEventMaster.playerPower != 0) SetDamage(gameEventMaster.playerPower);
     }
     void OnDisable()
     {

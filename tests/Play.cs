@@ -5,6 +5,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using Example;
 using UnityEngine;
 
@@ -17,6 +19,9 @@ namespace Tests
         // Loads a fresh copy of the example's scene 0 and runs its first frame.
         public static void NewScene(string scoresUrl = null)
         {
+            // Keys held when an earlier test stopped are let go first.
+            foreach (KeyCode key in Enum.GetValues<KeyCode>()) Host.SetKey(key, false);
+            Host.Frame();
             SceneBuilder.ScoresUrl = scoresUrl;
             Host.RegisterScene(0, SceneBuilder.Build);
             Host.LoadScene(0);
@@ -51,6 +56,16 @@ namespace Tests
 
         // Holds a key for the given time, then lets it go.
         public static string Hold(string key, float seconds) => Run("hold " + key, "wait " + seconds.ToString(System.Globalization.CultureInfo.InvariantCulture), "release " + key);
+
+        // A loopback port nothing listens on, for the scores server stand-in.
+        public static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
 
         public static GameObject Object(string name) => Host.Objects.First(o => o.name == name);
 
