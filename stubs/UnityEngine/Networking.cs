@@ -13,8 +13,6 @@ namespace UnityEngine
     {
         internal Task task;
 
-        public bool isDone => task.IsCompleted;
-
         void IWaitable.Wait() => task.Wait();
     }
 
@@ -44,8 +42,6 @@ namespace UnityEngine
                 }
             });
         }
-
-        public bool isDone => request.IsCompleted;
 
         public string text => request.Result;
 
