@@ -9,6 +9,7 @@ public class Environment_SwapWall : MonoBehaviour {
 	
 	public GameObject grapicalWall;
 	public GameObject[] rigidbodyWall;
+	private Vector3[] rigidbodyWallPositions;
 
 	private int maxHealth;
 	private int curHealth;
@@ -61,9 +62,9 @@ public class Environment_SwapWall : MonoBehaviour {
 		grapicalWall.SetActive(true);
 		foreach(GameObject go in rigidbodyWall)
 		{
-			go.transform.Translate(0f,0f,0f);
-			// Each piece gets a fixed rotation of -90 degrees about X and is then hidden, ready
-			// for the next swap.
+			go.transform.localPosition = rigidbodyWallPositions[System.Array.IndexOf(rigidbodyWall, go)];
+			// Each piece goes back to where it stood at start, gets a fixed rotation of -90 degrees
+			// about X and is then hidden, ready for the next swap.
 			go.transform.localEulerAngles = new Vector3 (-90f, 0f, 0f);
 			go.SetActive(false);
 		}
@@ -75,7 +76,11 @@ public class Environment_SwapWall : MonoBehaviour {
 	//
 	#region Public Methods
 	private void Start () {
-		
+		rigidbodyWallPositions = new Vector3[rigidbodyWall.Length];
+		for(int i = 0; i < rigidbodyWall.Length; i++)
+		{
+			rigidbodyWallPositions[i] = rigidbodyWall[i].transform.localPosition;
+		}
 	}
 	
 	private void Update () {

@@ -145,7 +145,7 @@ public class FPS : MonoBehaviour {
 		// Apply movement
 		if (m_velocity != Vector3.zero)	// Just so we don't do any work if we're not moving
 		{
-			m_Rigid.MovePosition(m_Rigid.position + m_velocity * Time.fixedDeltaTime);
+			m_Rigid.MovePosition(m_Rigid.position + m_velocity * Time.deltaTime);
 		}
 
 		// Apply rotation
@@ -188,7 +188,7 @@ public class FPS : MonoBehaviour {
 	{
 		if(isGrounded == true)
 		{
-			speed = walkSpeed;
+			speed = runSpeed;
 		}
 	}
 	
@@ -196,7 +196,7 @@ public class FPS : MonoBehaviour {
 	{
 		if(isGrounded == true)
 		{
-			speed = runSpeed;
+			speed = walkSpeed;
 		}
 	}
 

@@ -140,11 +140,11 @@ public class FloatingPlatform_Move : MonoBehaviour {
 		{
 			if(movementDirection == new Vector3(0f,0f,1f) && movesLaterally == false)
 			{
-				platformMaster.CallAnimateBackwardEvent();
+				platformMaster.CallAnimateForwardEvent();
 			}
 			else if (movementDirection == new Vector3(0f,0f,-1f) && movesLaterally == false)
 			{
-				platformMaster.CallAnimateForwardEvent();
+				platformMaster.CallAnimateBackwardEvent();
 			}
 			else if(movementDirection == new Vector3(0f,0f,1f) && movesLaterally == true)
 			{
@@ -164,11 +164,11 @@ public class FloatingPlatform_Move : MonoBehaviour {
 			}
 			else if(movementDirection == new Vector3(1f,0f,0f) && movesLaterally == true)
 			{
-				platformMaster.CallAnimateLeftwardEvent();
+				platformMaster.CallAnimateRightwardEvent();
 			}
 			else if (movementDirection == new Vector3(-1f,0f,0f) && movesLaterally == true)
 			{
-				platformMaster.CallAnimateRightwardEvent();
+				platformMaster.CallAnimateLeftwardEvent();
 			}
 		}
 		else

@@ -122,11 +122,9 @@ public class GameEvent_Master : MonoBehaviour {
 	}
 
 	public void CallPlayerDeathEvent() {
-		if (PlayerDeathEvent != null) {
-			PlayerDeathEvent();
-			isPlayerInputAllowed = false;
-			isPlayerAlive = false;
-		}
+		if (PlayerDeathEvent != null) PlayerDeathEvent();
+		isPlayerInputAllowed = false;
+		isPlayerAlive = false;
 	}
 
 	public void CallPlayerRespawnEvent() {
@@ -188,8 +186,8 @@ public class GameEvent_Master : MonoBehaviour {
 
 	public void CallPlayerTakeHealEvent(int curValue, int maxValue) {
 		if (PlayerTakeHealEvent != null) PlayerTakeHealEvent(curValue, maxValue);
-		playerCurStamina = curValue;
-		playerStamina = maxValue;
+		playerCurHealth = curValue;
+		playerHealth = maxValue;
 	}
 
 	public void CallPlayerGainsCollectableEvent(Item item) {

@@ -54,7 +54,7 @@ public class KnockdownCube_Collisions : MonoBehaviour {
     void CheckRigidbodyVelocity() {
         checkTimer = 0;
 
-        if (myRigidbody.velocity.x >= 0.5f || myRigidbody.velocity.y >= 0.5f) {
+        if (myRigidbody.velocity.magnitude >= 0.5f) {
             if (!haveDustParticlesBeenCalled) {
                 ToggleDustParticles(true);
             }

@@ -27,7 +27,7 @@ public class MakeWaterNoise : MonoBehaviour {
 		Vector3[] vertices = mf.mesh.vertices;
 
 		for (int i = 0; i < vertices.Length; i++) {
-			vertices[i].y = CalculateHeight(vertices[i].x, vertices[i].y) * power;
+			vertices[i].y = CalculateHeight(vertices[i].x, vertices[i].z) * power;
 		}
 
 		mf.mesh.vertices = vertices;

@@ -545,7 +545,7 @@ public class Menu_Input : MonoBehaviour {
 						{
 							menuUI.currentSelectedAugment = 0;
 							menuUI.ChangeAugmentSelection(0);
-							menuUI.ChangeSlotSelection(10);
+							menuUI.ChangeSlotSelection(15);
 						}
 						break;
 						

@@ -43,9 +43,9 @@ public class Menu_Inventory : MonoBehaviour {
 		// Loop through our backpack items.
 		for (int i = 0; i < items.Length; i++) 
 		{
-			// If we've found an item index that is occupied and not yet at its max stack, 
+			// If we've found an item index that is occupied by the same item (same sprite) and not yet at its max stack, 
 			// then we want to increment the quantity by one and end the loop.
-			if (items[i] != null && items[i].itemQuanity != items[i].maxItemStack) 
+			if (items[i] != null && items[i].itemSprite == itemToAdd.itemSprite && items[i].itemQuanity != items[i].maxItemStack) 
 			{
 				items[i].itemQuanity += 1;
 				break;

@@ -181,6 +181,7 @@ public class PlayerInput : MonoBehaviour
                 }
                 dataInserter.score = gameEventMaster.playerScore.ToString();
                 dataInserter.timeScore = gameEventMaster.playerTime.ToString();
+                shouldSendData = true;
                 StartCoroutine(dataInserter.CreateUser(dataInserter.name, dataInserter.className, dataInserter.score, dataInserter.timeScore));
             }
         }

@@ -118,7 +118,7 @@ public class PlayerVitals : MonoBehaviour
         {
             playerMaster.canJump = false;
         }
-        else
+        else if (curStamina >= 1)
         {
             playerMaster.canJump = true;
         }
@@ -216,18 +216,22 @@ public class PlayerVitals : MonoBehaviour
 
     void TakeGameDamage(int value, int maxValue)
     {
-        curHealth -= value;
+        curHealth = Mathf.Max(curHealth - value, 0);
         gameEventMaster.CallPlayerSetHealthEvent(curHealth, maxHealth);
 
         if(curHealth <= 0)
         {
             curHealth = 0;
-            gameEventMaster.CallPlayerDeathEvent();
+            if (!playerMaster.isDead)
+            {
+                gameEventMaster.CallPlayerDeathEvent();
+                playerMaster.isDead = true;
+            }
         }
     }
     void TakeDamage(int value)
     {
-        curHealth -= value;
+        curHealth = Mathf.Max(curHealth - value, 0);
         gameEventMaster.CallPlayerSetHealthEvent(curHealth, maxHealth);
 
         if(curHealth <= 0)
@@ -253,7 +257,7 @@ public class PlayerVitals : MonoBehaviour
 
     void SpendEnergy(int value)
     {
-        curEnergy -= value;
+        curEnergy = Mathf.Max(curEnergy - value, 0);
         gameEventMaster.CallPlayerSetEnergyEvent(curEnergy, maxEnergy);
 
         if (curEnergy <= 0)
@@ -264,7 +268,7 @@ public class PlayerVitals : MonoBehaviour
 
     void SpendStamina(int value)
     {
-        curStamina -= value;
+        curStamina = Mathf.Max(curStamina - value, 0);
         gameEventMaster.CallPlayerSetStaminaEvent(curStamina, maxStamina);
 
         if (curStamina <= 0)
@@ -354,6 +358,7 @@ public class PlayerVitals : MonoBehaviour
         if (collision.gameObject.tag == "KillPlayer")
         {
             gameEventMaster.CallPlayerDeathEvent();
+            playerMaster.isDead = true;
         }
     }
     void OnCollisionExit(Collision collision)

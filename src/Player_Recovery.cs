@@ -112,6 +112,7 @@ public class Player_Recovery : MonoBehaviour {
                 glowTime += Time.deltaTime;
                 if (glowTime >= glowThreshold) {
                     glow = false;
+                    glowTime = 0;
                     Debug.Log("End Glow Effect");
                 }
             }

@@ -178,6 +178,7 @@ public class Shoot : MonoBehaviour
                 counter++;
                 stoppedBlastingHasBeenSent = true;
                 startBlastingHasBeenSent = false;
+                nextBlast = 0;
                 playerMaster.CallPlayerNotFire2InputEvent();
             }
 

@@ -22,20 +22,24 @@ namespace Tests
             Start();
             Transform player = Object("PlayerObject").transform;
             Hold("W", 1f);
-            Assert.InRange(player.position.z, 5.3f, 5.8f);
+            Assert.InRange(player.position.z, 4.4f, 4.9f);
             Run("mouse -300 0", "mouse 0 50");
             Assert.Equal(270f, player.rotation.eulerAngles.y, 1);
             Assert.Equal(345f, Object("PlayerCamera").transform.localEulerAngles.x, 1);
             Run("hold LeftShift", "wait 0.5");
             Assert.Equal(0f, player.position.x, 2);
             Run("hold W", "wait 2", "release W", "release LeftShift");
-            Assert.InRange(player.position.x, -17.5f, -16.5f);
+            Assert.InRange(player.position.x, -14.8f, -13.8f);
             Assert.Equal("StaminaText: 12  /  15", Screen("StaminaText"));
             Run("wait 3");
             Assert.Equal("StaminaText: 15  /  15", Screen("StaminaText"));
             Run("press Space", "wait 0.3", "press Space");
             Assert.True(player.position.y > 2);
             Assert.Equal("StaminaText: 14  /  15", Screen("StaminaText"));
+            Get<Player_Master>("PlayerObject").CallPlayerSpendsStaminaEvent(14);
+            Run("wait 1", "press Space", "wait 0.02", "press Space", "wait 0.3");
+            Assert.Equal(1f, player.position.y, 2);
+            Assert.Equal("StaminaText: 0  /  15", Screen("StaminaText"));
             Assert.EndsWith("Cursor: None, visible", Run("press Escape", "show").Trim());
             Assert.EndsWith("Cursor: Locked, hidden", Run("press Mouse0", "show").Trim());
         }
@@ -44,7 +48,7 @@ namespace Tests
         public void Job03_HudShowsBarsScoreAndTimeAndHidesInMenu()
         {
             Start();
-            Hold("D", 0.9f);
+            Hold("D", 1.05f);
             Run("press LeftControl", "press Space", "wait 1.5");
             Assert.Equal("HealthText: 170  /  170", Screen("HealthText"));
             Assert.Equal("EnergyText: 6  /  7", Screen("EnergyText"));
@@ -67,18 +71,21 @@ namespace Tests
         public void Job04_CasterShootsAndBlastsForEnergyUntilEmpty()
         {
             Start("Caster");
-            Hold("A", 0.36f);
+            Hold("A", 0.4f);
             Run("press LeftControl", "wait 0.5");
             Assert.True(Object("Throwable").transform.position.z > 4);
             Assert.Contains(Host.Objects, o => o.name == "ImpactEffect(Clone)");
             Assert.Equal("EnergyText: 14  /  15", Screen("EnergyText"));
-            Hold("D", 0.36f);
-            Hold("W", 1.5f);
+            Hold("D", 0.4f);
+            Hold("W", 1.77f);
             Run("wait 1.5", "press LeftControl", "wait 0.5");
             Assert.Equal(new[] { 85, 100 }, EnemyHealths());
             Hold("LeftAlt", 1.8f);
             Assert.Equal(new[] { 55, 100 }, EnemyHealths());
             Assert.Contains(Host.Objects, o => o.name == "BlastEffect(Clone)");
+            Assert.Equal("EnergyText: 12  /  15", Screen("EnergyText"));
+            Hold("LeftAlt", 1f);
+            Hold("LeftAlt", 0.8f);
             Assert.Equal("EnergyText: 12  /  15", Screen("EnergyText"));
             Get<Player_Master>("PlayerObject").CallPlayerSpendsEnergyEvent(12);
             Hold("LeftControl", 1f);
@@ -90,11 +97,11 @@ namespace Tests
         public void Job05_FighterPunchesAndThrowsAtEnemies()
         {
             Start();
-            Hold("A", 0.36f);
+            Hold("A", 0.4f);
             Run("hold LeftAlt", "wait 0.3");
             Assert.Equal("HoldPosition", Object("Throwable").transform.parent.name);
-            Hold("D", 0.36f);
-            Hold("W", 1.5f);
+            Hold("D", 0.4f);
+            Hold("W", 1.77f);
             Run("wait 1.5", "press LeftControl", "wait 0.5");
             Assert.Equal(new[] { 90, 90 }, EnemyHealths());
             Assert.Equal("EnergyText: 6  /  7", Screen("EnergyText"));
@@ -108,7 +115,7 @@ namespace Tests
         public void Job08_VitalsBurnKillDamageHealAndDeath()
         {
             Start();
-            Hold("S", 1.5f);
+            Hold("S", 1.77f);
             Assert.Equal("DeathMessage: No available respawn points. Press Enter to send score data.", Screen("DeathMessage"));
             Start();
             var player = Get<Player_Master>("PlayerObject");
@@ -118,15 +125,15 @@ namespace Tests
             Assert.DoesNotContain("clear", Screen("HitFlash"));
             player.CallPlayerHealsDamageEvent(10);
             Assert.Equal("HealthText: 150  /  170", Screen("HealthText"));
-            Hold("D", 1.5f);
-            Hold("W", 1.45f);
+            Hold("D", 1.77f);
+            Hold("W", 1.71f);
             Run("wait 2");
             Assert.Equal("HealthText: 130  /  170", Screen("HealthText"));
             Assert.NotNull(Get<Menu_Inventory>("Canvas").items[0]);
             player.CallPlayerTakesDamageEvent(500);
             Vector3 where = Object("PlayerObject").transform.position;
             string time = Screen("TimeSeconds");
-            Hold("W", 1f);
+            Hold("W", 1.17f);
             Run("press LeftControl", "wait 0.5");
             Assert.Equal(where, Object("PlayerObject").transform.position);
             Assert.Equal(time, Screen("TimeSeconds"));
@@ -161,12 +168,12 @@ namespace Tests
             using (new ScoresServer(port))
             {
                 Start("Fighter", url);
-                Hold("S", 1.5f);
+                Hold("S", 1.77f);
                 Run("press Return", "wait 0.1");
                 Assert.Equal("ScoreRow1: 1    Ann      Fighter       10      00 : 02", Screen("ScoreRow1"));
             }
             Start("Fighter", url);
-            Hold("S", 1.5f);
+            Hold("S", 1.77f);
             Assert.Null(Screen("Title"));
             Assert.Contains("Connection refused", Run("press Return", "wait 0.1"));
             Assert.Equal("Title: Type your name, then press Enter", Screen("Title"));
@@ -176,16 +183,16 @@ namespace Tests
         public void Job12_CollectablesScoreFillInventoryAndEmpowerSlotUp()
         {
             Start();
-            Hold("D", 0.9f);
+            Hold("D", 1.05f);
             Assert.False(Object("Collectable2").activeSelf);
             Assert.Equal("ScoreText: 10", Screen("ScoreText"));
             Run("press Tab");
             Assert.Equal("InventoryCount0: 1", Screen("InventoryCount0"));
             Assert.DoesNotContain("environment", Screen("WeaponSlotUpDetails"));
             Run("press Tab");
-            Hold("A", 1.7f);
-            Hold("D", 0.8f);
-            Hold("S", 0.9f);
+            Hold("A", 2.01f);
+            Hold("D", 0.93f);
+            Hold("S", 1.05f);
             Assert.Equal("ScoreText: 30", Screen("ScoreText"));
             Run("press Tab");
             Assert.Equal("InventoryCount0: 3", Screen("InventoryCount0"));

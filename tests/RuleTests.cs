@@ -57,10 +57,14 @@ namespace Tests
             inventory.AddItem(first);
             for (int i = 0; i < 5; i++) inventory.AddItem(second);
             inventory.AddItem(Get<Item>("Collectable3"));
+            Item other = Object("Throwable").AddComponent<Item>();
+            other.itemSprite = new Sprite();
+            inventory.AddItem(other);
             Run("press Tab");
             Assert.Equal("InventoryCount0: 5", Screen("InventoryCount0"));
             Assert.Equal("InventoryCount1: 2", Screen("InventoryCount1"));
-            Assert.Null(Screen("InventoryCount2"));
+            Assert.Equal("InventoryCount2: 1", Screen("InventoryCount2"));
+            Assert.Null(Screen("InventoryCount3"));
             Run("press Tab");
             Get<GameEvent_Master>("GameEventObject").CallPlayerDeathEvent();
             Assert.All(inventory.items, Assert.Null);
@@ -178,8 +182,11 @@ namespace Tests
             Start("Caster");
             master = Get<GameEvent_Master>("GameEventObject");
             master.CallPlayerTakeDamageEvent(10, 100);
+            master.CallPlayerTakeHealEvent(95, 100);
             Run("press Tab");
             Assert.Equal("EnergyStatText: Energy  :  15 / 15", Screen("EnergyStatText"));
+            Assert.Equal("HealthStatText: Health  :  95 / 100", Screen("HealthStatText"));
+            Assert.Equal("StaminaStatText: Stamina  :  10 / 10", Screen("StaminaStatText"));
             Run("press Tab");
             master.CallPlayerTakeDamageEvent(90, 100);
             Assert.False(master.isPlayerAlive);

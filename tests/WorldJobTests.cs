@@ -35,7 +35,7 @@ namespace Tests
         {
             Start("Caster");
             Assert.Empty(Enemies());
-            Hold("W", 1.5f);
+            Hold("W", 1.77f);
             for (int i = 0; i < 60 && Enemies().Length == 0; i++) Host.Frame();
             GameObject[] enemies = Enemies();
             Assert.Equal(2, enemies.Length);
@@ -55,7 +55,7 @@ namespace Tests
             DieAndRespawn();
             Run("wait 1.5");
             Assert.Empty(Enemies());
-            Run("hold W", "hold A", "wait 2.5", "release W", "release A", "wait 1.2");
+            Run("hold W", "hold A", "wait 2.97", "release W", "release A", "wait 1.2");
             Assert.Equal(2, Enemies().Length);
         }
 
@@ -63,7 +63,7 @@ namespace Tests
         public void Job07_TwoPunchesKnockDownGetUpOrDieOffTheGround()
         {
             Start();
-            Hold("W", 1.5f);
+            Hold("W", 1.77f);
             Run("wait 1.5");
             GameObject[] enemies = Enemies();
             float[] gaps = enemies.Select(Gap).ToArray();
@@ -74,7 +74,7 @@ namespace Tests
             Assert.All(enemies.Select((e, i) => (Gap(e), gaps[i])), g => Assert.True(g.Item1 > g.Item2 + 0.3f));
             // Walk up to the downed enemy ahead, look up and punch it into the air before it gets up.
             GameObject ahead = enemies.OrderBy(e => System.Math.Abs(e.transform.position.x)).First(), side = enemies.Single(e => e != ahead);
-            Run("hold W", "wait 0.7", "release W", "mouse 0 70", "wait 0.8", "press LeftControl", "wait 1");
+            Run("hold W", "wait 0.81", "release W", "mouse 0 70", "wait 0.8", "press LeftControl", "wait 1");
             Assert.False(ahead.GetComponent<Enemy_Knockdown>().isTouchingEnvironment);
             Assert.Null(side.transform.parent);
             Assert.True(side.GetComponent<NavMeshAgent>().enabled);
@@ -87,11 +87,11 @@ namespace Tests
         public void Job10_SpawnPlatformRespawnsOnceThenBreaks()
         {
             Start();
-            Run("hold D", "wait 2.1", "release D", "wait 1.2");
+            Run("hold D", "wait 2.49", "release D", "wait 1.2");
             Assert.EndsWith("| light green", Line("SpawnPlatformA/Lamp").TrimEnd());
             Assert.EndsWith("| light grey", Line("SpawnPlatformB/Lamp").TrimEnd());
             Assert.False(Object("Collectable2").activeSelf);
-            Run("hold A", "wait 1", "release A");
+            Run("hold A", "wait 1.17", "release A");
             Get<Environment_Vitals>("DestructibleWall").EnvironmentDeath();
             Get<Player_Master>("PlayerObject").CallPlayerTakesDamageEvent(500);
             Assert.Equal("HealthText: 0  /  170", Screen("HealthText"));
@@ -117,16 +117,20 @@ namespace Tests
             Start("Caster");
             Run("press LeftControl", "wait 0.5");
             Assert.True(Object("WallGraphic").activeSelf);
-            Hold("A", 0.9f);
-            Hold("D", 1.7f);
-            Hold("A", 0.8f);
-            Hold("S", 0.9f);
+            Hold("A", 1.05f);
+            Hold("D", 2.01f);
+            Hold("A", 0.93f);
+            Hold("S", 1.05f);
             Run("press LeftControl", "wait 0.5");
             Assert.False(Object("WallGraphic").activeSelf);
             Assert.All(Enumerable.Range(1, 4), i => Assert.True(Object("WallPiece" + i).activeSelf));
+            Vector3[] start = { new Vector3(-1.5f, 0.75f, 0), new Vector3(1.5f, 0.75f, 0), new Vector3(-1.5f, 2.25f, 0), new Vector3(1.5f, 2.25f, 0) };
+            Run("wait 1");
+            Assert.NotEqual(start[3], Object("WallPiece4").transform.localPosition);
             DieAndRespawn();
             Assert.True(Object("WallGraphic").activeSelf);
             Assert.All(Enumerable.Range(1, 4), i => Assert.False(Object("WallPiece" + i).activeSelf));
+            Assert.Equal(start, Enumerable.Range(1, 4).Select(i => Object("WallPiece" + i).transform.localPosition));
         }
 
         [Fact]
@@ -140,7 +144,7 @@ namespace Tests
             Assert.Equal("CharacterName: Ann", Screen("CharacterName"));
             Assert.NotNull(Screen("InventorySlot9"));
             Assert.Equal("HealthStatButton [white, x 1.00]", Screen("HealthStatButton"));
-            Hold("W", 0.5f);
+            Hold("W", 0.57f);
             Assert.Equal(at, Object("PlayerObject").transform.position);
             Assert.False(Get<Punch>("PlayerCamera").enabled);
             // Each arrow lights one button and darkens another.
@@ -161,7 +165,7 @@ namespace Tests
             Assert.Equal("HealthText: 170  /  170", Screen("HealthText"));
             Assert.Null(Screen("WeaponSlotUp"));
             Assert.Null(Screen("CharacterName"));
-            Hold("W", 0.5f);
+            Hold("W", 0.57f);
             Assert.True(Object("PlayerObject").transform.position.z > at.z + 2);
         }
 
@@ -183,7 +187,7 @@ namespace Tests
             Assert.Null(Screen("HealthStatButton"));
             // Back in play, a punch at power 2 takes 15.
             Run("press Tab");
-            Hold("W", 1.5f);
+            Hold("W", 1.77f);
             Run("wait 1.5", "press LeftControl", "wait 0.5");
             Assert.Contains(Host.Objects, o => o.name == "Enemy(Clone)" && o.GetComponent<Enemy_Health>().enemyHealth == 85);
         }
@@ -218,7 +222,17 @@ namespace Tests
             Assert.Empty(Host.TrueParameters(Get<Animator>("FloatingPlatform")));
             Run("wait 3");
             Assert.True(platform.position.z < stop - 2);
-            Assert.NotEmpty(Host.TrueParameters(Get<Animator>("FloatingPlatform")));
+            Assert.Equal(new[] { "backward" }, Host.TrueParameters(Get<Animator>("FloatingPlatform")));
+
+            NewScene();
+            var move = Get<FloatingPlatform_Move>("FloatingPlatform");
+            move.enabled = false;
+            move.movementDirection = Vector3.right;
+            move.movesLaterally = true;
+            move.enabled = true;
+            Assert.Equal(new[] { "rightward" }, Host.TrueParameters(Get<Animator>("FloatingPlatform")));
+            Run("wait 9");
+            Assert.Equal(new[] { "leftward" }, Host.TrueParameters(Get<Animator>("FloatingPlatform")));
         }
 
         [Fact]
@@ -231,6 +245,9 @@ namespace Tests
             float[] heights = mesh.vertices.Select(v => v.y).ToArray();
             Run("wait 0.1");
             Assert.NotEqual(heights, Get<MeshFilter>("Water").mesh.vertices.Select(v => v.y).ToArray());
+            Vector3[] column = Get<MeshFilter>("Water").mesh.vertices.Where(v => v.x == mesh.vertices[0].x).ToArray();
+            Assert.Equal(17, column.Length);
+            Assert.True(column.Select(v => v.y).Distinct().Count() > 1);
         }
 
         [Fact]

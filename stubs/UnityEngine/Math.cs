@@ -185,6 +185,7 @@ namespace UnityEngine
         public static float Clamp01(float value) => Clamp(value, 0, 1);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
         public static float Sqrt(float f) => (float)Math.Sqrt(f);
+        public static int Max(int a, int b) => a > b ? a : b;
 
         static readonly int[] permutation = MakePermutation();
 
