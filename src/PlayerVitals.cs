@@ -257,24 +257,24 @@ public class PlayerVitals : MonoBehaviour
 
     void SpendEnergy(int value)
     {
-        curEnergy = Mathf.Max(curEnergy - value, 0);
-        gameEventMaster.CallPlayerSetEnergyEvent(curEnergy, maxEnergy);
+        curEnergy -= value;
 
         if (curEnergy <= 0)
         {
             curEnergy = 0;
         }
+        gameEventMaster.CallPlayerSetEnergyEvent(curEnergy, maxEnergy);
     }
 
     void SpendStamina(int value)
     {
-        curStamina = Mathf.Max(curStamina - value, 0);
-        gameEventMaster.CallPlayerSetStaminaEvent(curStamina, maxStamina);
+        curStamina -= value;
 
         if (curStamina <= 0)
         {
             curStamina = 0;
         }
+        gameEventMaster.CallPlayerSetStaminaEvent(curStamina, maxStamina);
     }
 
     void OnPlayerRespawn()
