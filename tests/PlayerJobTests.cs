@@ -23,7 +23,8 @@ namespace Tests
             Transform player = Object("PlayerObject").transform;
             Hold("W", 1f);
             Assert.InRange(player.position.z, 4.4f, 4.9f);
-            Run("mouse -300 0", "mouse 0 50");
+            // The body turns at the next physics step, which a 1/60 s frame may not hold.
+            Run("mouse -300 0", "mouse 0 50", "wait 0.05");
             Assert.Equal(270f, player.rotation.eulerAngles.y, 1);
             Assert.Equal(345f, Object("PlayerCamera").transform.localEulerAngles.x, 1);
             Run("hold LeftShift", "wait 0.5");
