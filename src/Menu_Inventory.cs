@@ -14,7 +14,7 @@ public class Menu_Inventory : MonoBehaviour {
 	public GameObject gameEventObject;
 	private GameEvent_Master gameEventMaster;
 	
-	// Function Only - DONE
+	// Function Only
 	void SetInitialReferences() 
 	{
 		gameEventMaster = gameEventObject.GetComponent<GameEvent_Master>();
@@ -22,7 +22,7 @@ public class Menu_Inventory : MonoBehaviour {
 	
 	// UPDATE LOOP FUNCTIONS
 	
-	// Event Subscription - DONE
+	// Event Subscription
 	private void OnEnable() 
 	{
 		SetInitialReferences();
@@ -30,7 +30,7 @@ public class Menu_Inventory : MonoBehaviour {
 		gameEventMaster.PlayerDeathEvent += RemoveItemsOnDeath;
 	}
 	
-	// Event Unsubscription - DONE
+	// Event Unsubscription
 	private void OnDisable() 
 	{
 		gameEventMaster.PlayerGainsCollectableEvent -= AddItem;
