@@ -213,11 +213,11 @@ public class FPS : MonoBehaviour {
 
 		if(m_cursorIsLocked)
 		{
-			UnlockCursor();
+			LockCursor();
 		}
 		else if(!m_cursorIsLocked)
 		{
-			LockCursor();
+			UnlockCursor();
 		}
 	}
 
@@ -274,7 +274,7 @@ public class FPS : MonoBehaviour {
 		return Mathf.Sqrt(2 * jumpHeight * gravity);	
 	}
 
-	private void UnlockCursor()
+	private void LockCursor()
 	{
 		Cursor.lockState = CursorLockMode.Locked;
 		Cursor.visible = false;
@@ -291,7 +291,7 @@ public class FPS : MonoBehaviour {
 		GetComponentInChildren<Punch>().enabled = false;
 	}
 
-	private void LockCursor()
+	private void UnlockCursor()
 	{
 		Cursor.lockState = CursorLockMode.None;
 		Cursor.visible = true;
