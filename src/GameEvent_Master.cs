@@ -8,7 +8,7 @@ public class GameEvent_Master : MonoBehaviour {
 	public delegate void GameManagerStringHandler(string value);
 	public delegate void GameManagerBoolHandler(bool value);
 	public delegate void GameManagerSetEquipmentHandler(string name, string description, bool canDamageEnvironment, int damage);
-	public delegate void GameManagerTransformHandler(Transform tranformValue);
+	public delegate void GameManagerTransformHandler(Transform transformValue);
 
 	// Spawn Positions (This Section is to Reset Spawn Position in Game instead of current Spawn)
 	public Transform playerSpawnPositionCurrent;

@@ -8,12 +8,12 @@ public class Player_ParticleController : MonoBehaviour
     //Memory Links
     private Player_Master playerMaster;
 
-    private void SetInitialRefernces() {
+    private void SetInitialReferences() {
         playerMaster = GetComponent<Player_Master>();
     }
 
     private void OnEnable() {
-        SetInitialRefernces();
+        SetInitialReferences();
         playerMaster.PlayerFire1InputEvent += FollowFingerWhileShooting;
         playerMaster.PlayerNotFire1InputEvent += FollowPathWhileNotShooting;
     }

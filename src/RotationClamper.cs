@@ -7,14 +7,14 @@ public class RotationClamper : MonoBehaviour
     public Vector3 centerOfMass;
     private Rigidbody rb;
 
-    private void SetInitalReferences()
+    private void SetInitialReferences()
     {
         rb = GetComponent<Rigidbody>();
         rb.centerOfMass = centerOfMass;
     }
     private void OnEnable()
     {
-        SetInitalReferences();
+        SetInitialReferences();
     }
 
     private void OnDisable()
