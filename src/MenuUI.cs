@@ -1,4 +1,3 @@
-using System.Security.Cryptography;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -155,7 +154,7 @@ public class MenuUI : MonoBehaviour
     {
         if (value == false)
         {
-            int c = 0;
+            int slotIndex = 0;
             inventoryBackground.enabled = true;
             
             weaponSlotUp.enabled = true;
@@ -189,19 +188,19 @@ public class MenuUI : MonoBehaviour
             {
                 Image inventoryBG = inventorySlot.GetComponentsInChildren<Image>()[0];
                 Image inventorySprite = inventorySlot.GetComponentsInChildren<Image>()[1];
-                Text inventotyText = inventorySlot.GetComponentInChildren<Text>();
+                Text inventoryText = inventorySlot.GetComponentInChildren<Text>();
 
                 inventoryBG.enabled = true;
-                if (menuInventory.items[c] != null)
+                if (menuInventory.items[slotIndex] != null)
                 {
-                    inventotyText.enabled = true;
-                    inventotyText.text = menuInventory.items[c].itemQuanity.ToString();
+                    inventoryText.enabled = true;
+                    inventoryText.text = menuInventory.items[slotIndex].itemQuanity.ToString();
                 }
                 if (inventorySprite.sprite != null)
                 {
                     inventorySprite.enabled = true;
                 }
-                c++;
+                slotIndex++;
             }
 
             ChangeSlotSelection(0);
@@ -257,11 +256,11 @@ public class MenuUI : MonoBehaviour
 
                 Image inventoryBG = inventorySlot.GetComponentsInChildren<Image>()[0];
                 Image inventorySprite = inventorySlot.GetComponentsInChildren<Image>()[1];
-                Text inventotyText = inventorySlot.GetComponentInChildren<Text>();
+                Text inventoryText = inventorySlot.GetComponentInChildren<Text>();
 
                 inventoryBG.enabled = false;
                 inventorySprite.enabled = false;
-                inventotyText.enabled = false;
+                inventoryText.enabled = false;
             }
         }
     }
@@ -509,58 +508,58 @@ public class MenuUI : MonoBehaviour
 
     private void ChangeWeaponSlotUpInformation(string name, string description, bool canDamageEnvironment, int damage)
     {
-        string bDamageEvironment;
+        string environmentDamageText;
         if(canDamageEnvironment != false)
         {
-            bDamageEvironment = "This can damage the environment";
+            environmentDamageText = "This can damage the environment";
         }
         else
         {
-            bDamageEvironment = "";
+            environmentDamageText = "";
         }
 
-        weaponSlotUpDetails.text = string.Format("{0}    {1}    {2}    Deals {3} Damage", name, description, bDamageEvironment, damage.ToString());
+        weaponSlotUpDetails.text = string.Format("{0}    {1}    {2}    Deals {3} Damage", name, description, environmentDamageText, damage.ToString());
     }
     private void ChangeWeaponSlotRightInformation(string name, string description, bool canDamageEnvironment, int damage)
     {
-        string bDamageEvironment;
+        string environmentDamageText;
         if (canDamageEnvironment != false)
         {
-            bDamageEvironment = "This can damage the environment";
+            environmentDamageText = "This can damage the environment";
         }
         else
         {
-            bDamageEvironment = "";
+            environmentDamageText = "";
         }
 
-        weaponSlotRightDetails.text = string.Format("{0}    {1}    {2}    Deals {3} Damage", name, description, bDamageEvironment, damage.ToString());
+        weaponSlotRightDetails.text = string.Format("{0}    {1}    {2}    Deals {3} Damage", name, description, environmentDamageText, damage.ToString());
     }
     private void ChangeWeaponSlotDownInformation(string name, string description, bool canDamageEnvironment, int damage)
     {
-        string bDamageEvironment;
+        string environmentDamageText;
         if (canDamageEnvironment != false)
         {
-            bDamageEvironment = "This can damage the environment";
+            environmentDamageText = "This can damage the environment";
         }
         else
         {
-            bDamageEvironment = "";
+            environmentDamageText = "";
         }
 
-        weaponSlotDownDetails.text = string.Format("{0}    {1}    {2}    Deals {3} Damage", name, description, bDamageEvironment, damage.ToString());
+        weaponSlotDownDetails.text = string.Format("{0}    {1}    {2}    Deals {3} Damage", name, description, environmentDamageText, damage.ToString());
     }
     private void ChangeWeaponSlotLeftInformation(string name, string description, bool canDamageEnvironment, int damage)
     {
-        string bDamageEvironment;
+        string environmentDamageText;
         if (canDamageEnvironment != false)
         {
-            bDamageEvironment = "This can damage the environment";
+            environmentDamageText = "This can damage the environment";
         }
         else
         {
-            bDamageEvironment = "";
+            environmentDamageText = "";
         }
 
-        weaponSlotLeftDetails.text = string.Format("{0}    {1}    {2}    Deals {3} Damage", name, description, bDamageEvironment, damage.ToString());
+        weaponSlotLeftDetails.text = string.Format("{0}    {1}    {2}    Deals {3} Damage", name, description, environmentDamageText, damage.ToString());
     }
 }
