@@ -112,13 +112,13 @@ public class ConfirmationScreen : MonoBehaviour
             DeclineButton.color = Color.black;
             DeclineButton.GetComponentInChildren<Text>().color = Color.gray;
             ConfirmButton.color = Color.white;
-            ConfirmButton.GetComponentInChildren<Text>().color = Color.black; ;
+            ConfirmButton.GetComponentInChildren<Text>().color = Color.black;
         }
         else if (value == 2)
         {
             optionSelected = 2;
             DeclineButton.color = Color.white;
-            DeclineButton.GetComponentInChildren<Text>().color = Color.black; ;
+            DeclineButton.GetComponentInChildren<Text>().color = Color.black;
             ConfirmButton.color = Color.black;
             ConfirmButton.GetComponentInChildren<Text>().color = Color.gray;
         }

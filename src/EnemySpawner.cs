@@ -95,7 +95,7 @@ public class EnemySpawner : MonoBehaviour {
 			// the spawner in any direction, including above or below it.
 			spawnPosition = myTransform.position + Random.insideUnitSphere * 5;
 
-			GameObject objectThatIsSpawned = (GameObject) Instantiate(objectToSpawn, spawnPosition, myTransform.rotation);
+			Instantiate(objectToSpawn, spawnPosition, myTransform.rotation);
 		}		
 	}
 

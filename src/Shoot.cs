@@ -110,7 +110,7 @@ public class Shoot : MonoBehaviour
 
             playerMaster.CallPlayerSpendsEnergyEvent(1);
 
-            GameObject beamFlash = Instantiate(beamFlashEffect, beamFlashOrigin.position, Quaternion.identity) as GameObject;
+            Instantiate(beamFlashEffect, beamFlashOrigin.position, Quaternion.identity);
             stoppedShootingHasBeenSent = false;
 
             if (Physics.Raycast(myTransform.TransformPoint(0, 0, 1), myTransform.forward, out hit, range))
@@ -125,7 +125,7 @@ public class Shoot : MonoBehaviour
                 }
                
 
-                GameObject impact = Instantiate(impactEffect, hit.point, Quaternion.LookRotation(hit.normal)) as GameObject;
+                Instantiate(impactEffect, hit.point, Quaternion.LookRotation(hit.normal));
                 if (hit.rigidbody != null && !hit.transform.CompareTag("FloatingPlatform"))
                 {
                     hit.rigidbody.AddForceAtPosition(fwdDirection * shotPower, hit.point);
@@ -190,7 +190,7 @@ public class Shoot : MonoBehaviour
         fwdDirection = transform.TransformDirection(Vector3.forward);
         playerMaster.CallPlayerSpendsEnergyEvent(2);
 
-        GameObject beamFlash = Instantiate(beamFlashEffect, beamFlashOrigin.position, Quaternion.identity) as GameObject;
+        Instantiate(beamFlashEffect, beamFlashOrigin.position, Quaternion.identity);
 
         if (Physics.Raycast(myTransform.TransformPoint(0, 0, 1), myTransform.forward, out hit, range))
         {
@@ -204,7 +204,7 @@ public class Shoot : MonoBehaviour
             }
 
 
-            GameObject blast = Instantiate(blastEffect, hit.point, Quaternion.LookRotation(hit.normal)) as GameObject;
+            Instantiate(blastEffect, hit.point, Quaternion.LookRotation(hit.normal));
             if (hit.rigidbody != null)
             {
                 hit.rigidbody.AddForceAtPosition(fwdDirection * blastPower, hit.point);
