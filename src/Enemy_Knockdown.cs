@@ -156,7 +156,7 @@ public class Enemy_Knockdown : MonoBehaviour {
 	
 	// position the enemy in place when ending the knockdown state
 	private void SetGetUpPosition () {
-		transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
+		transform.localPosition = Vector3.zero;
 		transform.localRotation = Quaternion.identity;
 	}
 	

@@ -55,7 +55,7 @@ public class FloatingPlatform_Move : MonoBehaviour {
 		{
 			pauseThreshold = 2f;
 		}
-		if(movementDirection == new Vector3(0f,0f,0f))
+		if(movementDirection == Vector3.zero)
 		{
 			movementDirection = Vector3.forward;
 		}
@@ -124,7 +124,7 @@ public class FloatingPlatform_Move : MonoBehaviour {
 
 	private void PauseMovement()
 	{
-		myRigid.velocity = new Vector3(0f,0f,0f);
+		myRigid.velocity = Vector3.zero;
 		isPaused = true;
 
 		platformMaster.CallAnimateNeutralEvent();
@@ -138,70 +138,70 @@ public class FloatingPlatform_Move : MonoBehaviour {
 		// at most one of them can match, since a vector can't equal both a Z axis and an X axis.
 		if(isOnWayBack == true)
 		{
-			if(movementDirection == new Vector3(0f,0f,1f) && movesLaterally == false)
+			if(movementDirection == Vector3.forward && movesLaterally == false)
 			{
 				platformMaster.CallAnimateForwardEvent();
 			}
-			else if (movementDirection == new Vector3(0f,0f,-1f) && movesLaterally == false)
+			else if (movementDirection == Vector3.back && movesLaterally == false)
 			{
 				platformMaster.CallAnimateBackwardEvent();
 			}
-			else if(movementDirection == new Vector3(0f,0f,1f) && movesLaterally == true)
+			else if(movementDirection == Vector3.forward && movesLaterally == true)
 			{
 				platformMaster.CallAnimateRightwardEvent();
 			}
-			else if (movementDirection == new Vector3(0f,0f,-1f) && movesLaterally == true)
+			else if (movementDirection == Vector3.back && movesLaterally == true)
 			{
 				platformMaster.CallAnimateLeftwardEvent();
 			}
-			if(movementDirection == new Vector3(1f,0f,0f) && movesLaterally == false)
+			if(movementDirection == Vector3.right && movesLaterally == false)
 			{
 				platformMaster.CallAnimateForwardEvent();
 			}
-			else if (movementDirection == new Vector3(-1f,0f,0f) && movesLaterally == false)
+			else if (movementDirection == Vector3.left && movesLaterally == false)
 			{
 				platformMaster.CallAnimateBackwardEvent();
 			}
-			else if(movementDirection == new Vector3(1f,0f,0f) && movesLaterally == true)
+			else if(movementDirection == Vector3.right && movesLaterally == true)
 			{
 				platformMaster.CallAnimateRightwardEvent();
 			}
-			else if (movementDirection == new Vector3(-1f,0f,0f) && movesLaterally == true)
+			else if (movementDirection == Vector3.left && movesLaterally == true)
 			{
 				platformMaster.CallAnimateLeftwardEvent();
 			}
 		}
 		else
 		{
-			if(movementDirection == new Vector3(0f,0f,1f) && movesLaterally == false)
+			if(movementDirection == Vector3.forward && movesLaterally == false)
 			{
 				platformMaster.CallAnimateForwardEvent();
 			}
-			else if (movementDirection == new Vector3(0f,0f,-1f) && movesLaterally == false)
+			else if (movementDirection == Vector3.back && movesLaterally == false)
 			{
 				platformMaster.CallAnimateBackwardEvent();
 			}
-			else if(movementDirection == new Vector3(0f,0f,1f) && movesLaterally == true)
+			else if(movementDirection == Vector3.forward && movesLaterally == true)
 			{
 				platformMaster.CallAnimateRightwardEvent();
 			}
-			else if (movementDirection == new Vector3(0f,0f,-1f) && movesLaterally == true)
+			else if (movementDirection == Vector3.back && movesLaterally == true)
 			{
 				platformMaster.CallAnimateLeftwardEvent();
 			}
-			if(movementDirection == new Vector3(1f,0f,0f) && movesLaterally == false)
+			if(movementDirection == Vector3.right && movesLaterally == false)
 			{
 				platformMaster.CallAnimateForwardEvent();
 			}
-			else if (movementDirection == new Vector3(-1f,0f,0f) && movesLaterally == false)
+			else if (movementDirection == Vector3.left && movesLaterally == false)
 			{
 				platformMaster.CallAnimateBackwardEvent();
 			}
-			else if(movementDirection == new Vector3(1f,0f,0f) && movesLaterally == true)
+			else if(movementDirection == Vector3.right && movesLaterally == true)
 			{
 				platformMaster.CallAnimateRightwardEvent();
 			}
-			else if (movementDirection == new Vector3(-1f,0f,0f) && movesLaterally == true)
+			else if (movementDirection == Vector3.left && movesLaterally == true)
 			{
 				platformMaster.CallAnimateLeftwardEvent();
 			}

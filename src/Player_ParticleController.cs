@@ -26,7 +26,7 @@ public class Player_ParticleController : MonoBehaviour
     private void FollowFingerWhileShooting() {
         var main = particleObject.GetComponent<ParticleSystem>().main;
         main.simulationSpace = ParticleSystemSimulationSpace.Local;
-        particleObject.transform.localPosition = new Vector3(0, 0, 0);
+        particleObject.transform.localPosition = Vector3.zero;
     }
 
     private void FollowPathWhileNotShooting() {

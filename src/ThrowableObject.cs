@@ -50,7 +50,7 @@ public class ThrowableObject : MonoBehaviour
         this.transform.SetParent(targetPosition);
         this.transform.position = targetPosition.position;
         this.transform.localScale = holdingScale;
-        this.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
+        this.transform.localRotation = Quaternion.identity;
         throwDamage = damageValue;
     }
 
