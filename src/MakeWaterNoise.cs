@@ -33,9 +33,9 @@ public class MakeWaterNoise : MonoBehaviour {
 		mf.mesh.vertices = vertices;
 	}
 
-	private float CalculateHeight(float x, float y) {
+	private float CalculateHeight(float x, float z) {
 		float xCoord = x * scale + offsetX;
-		float yCoord = y * scale + offsetY;
+		float yCoord = z * scale + offsetY;
 
 		return Mathf.PerlinNoise(xCoord, yCoord);
 	}

@@ -303,7 +303,7 @@ public class PlayerVitals : MonoBehaviour
     {
         int maxMinusCur = maxHealth - curHealth;
         maxHealth = value;
-        curHealth = value -= maxMinusCur;
+        curHealth = value - maxMinusCur;
         gameEventMaster.CallPlayerSetHealthEvent(curHealth, maxHealth);
     }
 
@@ -311,7 +311,7 @@ public class PlayerVitals : MonoBehaviour
     {
         int maxMinusCur = maxEnergy - curEnergy;
         maxEnergy = value;
-        curEnergy = value -= maxMinusCur;
+        curEnergy = value - maxMinusCur;
         gameEventMaster.CallPlayerSetEnergyEvent(curEnergy, maxEnergy);
     }
 
@@ -319,7 +319,7 @@ public class PlayerVitals : MonoBehaviour
     {
         int maxMinusCur = maxStamina - curStamina;
         maxStamina = value;
-        curStamina = value -= maxMinusCur;
+        curStamina = value - maxMinusCur;
         gameEventMaster.CallPlayerSetStaminaEvent(curStamina, maxStamina);
     }
     void StartEnergyRegen()
