@@ -187,12 +187,12 @@ public class DataLoader : MonoBehaviour
         }
     }
 
-    string GetDataValue(string data, string index)
+    string GetDataValue(string data, string key)
     {
         // Takes the text after the first occurrence of the key and cuts it at the next '|': in
         // "Name:PlayerA|Class:1|Score:469", "Score:" gives "469" and "Name:" gives "PlayerA". The
         // last pair of a record has no '|' after it and runs to the end of the piece.
-        string value = data.Substring(data.IndexOf(index) + index.Length);
+        string value = data.Substring(data.IndexOf(key) + key.Length);
         if (value.Contains("|"))
         {
             value = value.Remove(value.IndexOf("|"));
@@ -204,7 +204,6 @@ public class DataLoader : MonoBehaviour
     {
         int seconds;
         string secTwo;
-        int min = 0;
         string minTwo;
         int totalMin = 0;
         // int.Parse throws a FormatException if the Time value is not a whole number, and the
@@ -218,18 +217,16 @@ public class DataLoader : MonoBehaviour
             seconds -= 60;
             totalMin++;
         }
-        // min holds the leftover seconds, not minutes; it becomes the second half of the text.
-        min = seconds;
 
         // Both parts are padded to two digits, so 135 seconds shows as "02 : 15"; 100 minutes or
         // more shows three digits.
-        if (min <= 9)
+        if (seconds <= 9)
         {
-            secTwo = "0" + min;
+            secTwo = "0" + seconds;
         }
         else
         {
-            secTwo = "" + min;
+            secTwo = "" + seconds;
         }
 
         if (totalMin <= 9)
@@ -240,38 +237,30 @@ public class DataLoader : MonoBehaviour
         {
             minTwo = "" + totalMin;
         }
-        string time = minTwo + " : " + secTwo;
-
-        return time;
+        return minTwo + " : " + secTwo;
     }
 
     string ChangeClassFormat(int index)
     {
-        string className;
-
         // Maps 1 to Fighter, 2 to Caster, 3 to Hunter and any other number to an empty string; a
         // non-numeric value makes int.Parse throw.
-        int i = int.Parse(GetDataValue(scores[index], "Class:"));
+        int classNumber = int.Parse(GetDataValue(scores[index], "Class:"));
 
-        if (i == 1)
+        if (classNumber == 1)
         {
-            className = "Fighter";
-            return className;
+            return "Fighter";
         }
-        else if (i == 2)
+        else if (classNumber == 2)
         {
-            className = "Caster";
-            return className;
+            return "Caster";
         }
-        else if (i == 3)
+        else if (classNumber == 3)
         {
-            className = "Hunter";
-            return className;
+            return "Hunter";
         }
         else
         {
-            className = "";
-            return className;
+            return "";
         }
 
     }
