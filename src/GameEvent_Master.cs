@@ -180,8 +180,8 @@ public class GameEvent_Master : MonoBehaviour {
 		playerHealth = maxValue;
 	}
 
-	public void CallPlayerTakeDamageEvent(int curValue, int maxValue) {
-		if (PlayerTakeDamageEvent != null) PlayerTakeDamageEvent(curValue, maxValue);
+	public void CallPlayerTakeDamageEvent(int damage, int maxValue) {
+		if (PlayerTakeDamageEvent != null) PlayerTakeDamageEvent(damage, maxValue);
 	}
 
 	public void CallPlayerTakeHealEvent(int curValue, int maxValue) {
