@@ -60,9 +60,10 @@ public class Environment_SwapWall : MonoBehaviour {
 	private void ResetWall()
 	{
 		grapicalWall.SetActive(true);
-		foreach(GameObject go in rigidbodyWall)
+		for(int i = 0; i < rigidbodyWall.Length; i++)
 		{
-			go.transform.localPosition = rigidbodyWallPositions[System.Array.IndexOf(rigidbodyWall, go)];
+			GameObject go = rigidbodyWall[i];
+			go.transform.localPosition = rigidbodyWallPositions[i];
 			// Each piece goes back to where it stood at start, gets a fixed rotation of -90 degrees
 			// about X and is then hidden, ready for the next swap.
 			go.transform.localEulerAngles = new Vector3 (-90f, 0f, 0f);
