@@ -221,7 +221,6 @@ public class PlayerVitals : MonoBehaviour
 
         if(curHealth <= 0)
         {
-            curHealth = 0;
             if (!playerMaster.isDead)
             {
                 gameEventMaster.CallPlayerDeathEvent();
@@ -236,7 +235,6 @@ public class PlayerVitals : MonoBehaviour
 
         if(curHealth <= 0)
         {
-            curHealth = 0;
             if (!playerMaster.isDead)
             {
                 gameEventMaster.CallPlayerDeathEvent();
